@@ -75,7 +75,7 @@ namespace UnityEngine
         {
             foreach (Component component in components)
             {
-                MethodInfo method = component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                MethodInfo method = component.GetType().GetMethod(methodName);
                 if (method != null)
                     method.Invoke(component, method.GetParameters().Length == 0 ? null : new[] { value });
             }
