@@ -72,9 +72,6 @@ public class game : MonoBehaviour
 
     public void Update ()
     {
-        //lets prime a fail-safe
-        bool val = true;
-
         //calculate time
         min = (int)timeLeft/60;
         // The cast binds before % and /, so 125.7 seconds gives min 2 and sec 5, shown as "02:05".
@@ -119,7 +116,7 @@ public class game : MonoBehaviour
         if (isTrailer)
         {
             //check if both car and trailer are parked
-            if (carParked == val && trailerParked == val)
+            if (carParked && trailerParked)
             {
                 Debug.Log ("level ended");
                 // This runs every frame while both are parked, so NextLevel repeats until the
@@ -130,7 +127,7 @@ public class game : MonoBehaviour
         else
         {
             //check if the car is parked
-            if (carParked == val)
+            if (carParked)
             {
                 //let's clear the level
                 SendMessage("GameOver", true);
