@@ -197,20 +197,15 @@ public class game : MonoBehaviour
 
     public void LoadNewLevel()
     {
-        int rLevels = 0;
-        int cLevel = 0;
-
-        rLevels = Application.levelCount; // number of scenes in Build Settings
-        cLevel = Application.loadedLevel; // current scene
-
-        // This is the last build index. With 5 scenes it is 4, and finishing scene 4 wraps back to
-        // scene 0.
-        rLevels = rLevels - 1;
+        // The last build index, one less than the number of scenes in Build Settings. With 5 scenes
+        // it is 4, and finishing scene 4 wraps back to scene 0.
+        int lastLevel = Application.levelCount - 1;
+        int currentLevel = Application.loadedLevel; // current scene
 
         // if we are not on the last level
-        if (cLevel < rLevels)
+        if (currentLevel < lastLevel)
         {
-            Application.LoadLevel(cLevel + 1); // next scene in Build Settings 
+            Application.LoadLevel(currentLevel + 1); // next scene in Build Settings 
         }
         else 
         {
