@@ -219,9 +219,8 @@ public class game : MonoBehaviour
         GUI.skin = skin;
 
         //feedback messages
-        string formatString = FormatTime(); 
         // The x value is the label's left edge, not its centre.
-        GUI.Label(new Rect(Screen.width/2, 50, 200, 30), formatString, "time");
+        GUI.Label(new Rect(Screen.width/2, 50, 200, 30), FormatTime(), "time");
                 
         //car
         if (carParked != true)
